@@ -7,6 +7,7 @@ namespace WinFormsOCR
     public partial class FormMain : Form
     {
         private AppDomain tmpAppDomain = null;
+        private CanUnLoadClass dd = null;
         public FormMain()
         {
             InitializeComponent();
@@ -56,7 +57,7 @@ namespace WinFormsOCR
             // The tick count in the name keeps domains from successive starts distinguishable in
             // the log.
             tmpAppDomain = AppDomain.CreateDomain("Ocr340Domain" + Environment.TickCount.ToString());
-            var dd = (CanUnLoadClass)tmpAppDomain.CreateInstanceFromAndUnwrap("WinFormsOCR.exe", "WinFormsOCR.CanUnLoadClass");
+            dd = (CanUnLoadClass)tmpAppDomain.CreateInstanceFromAndUnwrap("WinFormsOCR.exe", "WinFormsOCR.CanUnLoadClass");
             // Passes the main window handle so recognition results can come back as window
             // messages handled in DefWndProc.
             dd.LoadAssembly(GlobalStatic.OCRMillSecond, GlobalStatic.OCRX, GlobalStatic.OCRY, GlobalStatic.OCRWidth, GlobalStatic.OCRHeight, GlobalStatic.MainWindowHandle);
@@ -70,6 +71,7 @@ namespace WinFormsOCR
                 if (tmpAppDomain != null)
                 {
                     string friendlyName = tmpAppDomain.FriendlyName;
+                    dd.Close();
                     // Unloading the domain drops the loaded OCR assembly; any failure is swallowed
                     // so closing the form never throws.
                     AppDomain.Unload(tmpAppDomain);
