@@ -19,7 +19,7 @@ namespace OCR340
         private readonly Rectangle area;
         private readonly IntPtr mainWindowHandle;
         private readonly Timer timer;
-        private int reading = 0;
+        private bool stopped = false;
         public HelperOcr340(int millSecond, int x, int y, int width, int height, IntPtr mainWindowHandle)
         {
             area = new Rectangle(x, y, width, height);
@@ -29,13 +29,17 @@ namespace OCR340
         private void Tick(object state)
         {
             // A tick that is due while the last one still reads is skipped.
-            if (Interlocked.Exchange(ref reading, 1) == 1)
+            if (!Monitor.TryEnter(this))
             {
                 return;
             }
             string file = Path.GetTempFileName();
             try
             {
+                if (stopped)
+                {
+                    return;
+                }
                 using (Bitmap bmp = new Bitmap(area.Width, area.Height))
                 {
                     using (Graphics g = Graphics.FromImage(bmp))
@@ -53,7 +57,7 @@ namespace OCR340
             finally
             {
                 File.Delete(file);
-                reading = 0;
+                Monitor.Exit(this);
             }
         }
         private static string Read(string file)
@@ -94,7 +98,12 @@ namespace OCR340
         }
         public void Dispose()
         {
-            timer.Dispose();
+            // Waits for a read in progress, so nothing is sent after Dispose returns.
+            lock (this)
+            {
+                stopped = true;
+                timer.Dispose();
+            }
         }
 
         [StructLayout(LayoutKind.Sequential, Size = 192)]
