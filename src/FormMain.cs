@@ -33,6 +33,7 @@ namespace WinFormsOCR
                         ShowLable();
                     }
                 }
+                frm.Dispose();
             };
             button2.Click += (i, f) =>
             {
@@ -85,8 +86,9 @@ namespace WinFormsOCR
         }
         protected override void DefWndProc(ref Message m)
         {
-            // Recognition messages carry the amount in LParam as a whole number of cents.
-            if (m.Msg == 0x0104)
+            // Recognition messages carry the amount in LParam as a whole number of cents and leave
+            // WParam 0; a system key message with the same number carries its key code there.
+            if (m.Msg == 0x0104 && m.WParam == IntPtr.Zero)
             {
                 // A fixed result value is set before the early returns so it is returned for every
                 // recognition message.
@@ -119,7 +121,10 @@ namespace WinFormsOCR
                 {
                     f = 28;
                 }
+                Font old = lblMoney.Font;
                 lblMoney.Font = new Font("DS-Digital", f, FontStyle.Bold, GraphicsUnit.Pixel);
+                // The first font is the form's own and stays; later ones were made here.
+                if (old != this.Font) old.Dispose();
             }
             base.DefWndProc(ref m);
         }

@@ -32,6 +32,7 @@ namespace WinFormsOCR
             toolTip = new ToolTip() { UseAnimation=true,ShowAlways=true };
             this.Controls.Add(btn);
             toolTip.SetToolTip(this, "截图区域");
+            this.Disposed += (e, f) => toolTip.Dispose();
         }
         private void ShowToolTip()
         {
