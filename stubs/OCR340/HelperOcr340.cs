@@ -1,9 +1,9 @@
 // Stand-in for OCR340.dll, the recognition helper that is not part of this project. Every millSecond
 // ms it copies the screen area, reads it with the tesseract command (digits and the point only) and
-// posts message 0x0104 with the amount in cents as LParam to the main window. Under Mono's X11
-// driver a window handle is the X window id, and a ClientMessage of type _SWF_PostMessageAtom
-// (data: hwnd, message, wParam, lParam) arrives as a posted message; this helper lives in another
-// AppDomain, so it sends that event itself through libX11.
+// posts message 0x0104 with WParam 0 and the amount in cents as LParam to the main window. Under
+// Mono's X11 driver a window handle is the X window id, and a ClientMessage of type
+// _SWF_PostMessageAtom (data: hwnd, message, wParam, lParam) arrives as a posted message; this
+// helper lives in another AppDomain, so it sends that event itself through libX11.
 using System;
 using System.Diagnostics;
 using System.Drawing;
