@@ -9,20 +9,20 @@ namespace WinFormsOCR
     /// </summary>
     public class CanUnLoadClass : MarshalByRefObject
     {
-        private Assembly assemble = null;
-        private IDisposable bb = null;
+        private Assembly assembly = null;
+        private IDisposable helper = null;
         public void LoadAssembly(int millSecond, int x, int y, int width, int height, IntPtr mainWindowHandle)
         {
-            assemble = System.Reflection.Assembly.LoadFile(AppDomain.CurrentDomain.BaseDirectory + "\\OCR340.dll");
+            assembly = System.Reflection.Assembly.LoadFile(AppDomain.CurrentDomain.BaseDirectory + "\\OCR340.dll");
             // The case-insensitive lookup returns null if the type is missing or not IDisposable,
             // so Close then does nothing.
-            bb = assemble.CreateInstance("OCR340.HelperOcr340", true, BindingFlags.Default, null, new object[] { millSecond, x, y, width, height, mainWindowHandle }, null, null) as IDisposable;
+            helper = assembly.CreateInstance("OCR340.HelperOcr340", true, BindingFlags.Default, null, new object[] { millSecond, x, y, width, height, mainWindowHandle }, null, null) as IDisposable;
         }
         public void Close()
         {
-            if (bb != null)
+            if (helper != null)
             {
-                bb.Dispose();
+                helper.Dispose();
             }
         }
     }

@@ -7,7 +7,7 @@ namespace WinFormsOCR
     public partial class FormMain : Form
     {
         private AppDomain tmpAppDomain = null;
-        private CanUnLoadClass dd = null;
+        private CanUnLoadClass ocrLoader = null;
         public FormMain()
         {
             InitializeComponent();
@@ -17,8 +17,8 @@ namespace WinFormsOCR
         {
             base.OnLoad(e);
             //显示识别区域
-            ShowLable();
-            button1.Click += (g, f) =>
+            ShowLabel();
+            button1.Click += (sender, args) =>
             {
                 Window frm = new Window();
                 if (frm.ShowDialog() == DialogResult.OK)
@@ -30,17 +30,17 @@ namespace WinFormsOCR
                         GlobalStatic.OCRWidth = frm.Width;
                         GlobalStatic.OCRHeight = frm.Height;
                         GlobalStatic.SaveXmlConfig();
-                        ShowLable();
+                        ShowLabel();
                     }
                 }
                 frm.Dispose();
             };
-            button2.Click += (i, f) =>
+            button2.Click += (sender, args) =>
             {
                 this.button1.Enabled = false;
                 StartOCR340();
             };
-            button3.Click += (k, f) =>
+            button3.Click += (sender, args) =>
             {
                 this.button1.Enabled = true;
                 StopOCR340();
@@ -58,10 +58,10 @@ namespace WinFormsOCR
             // The tick count in the name keeps domains from successive starts distinguishable in
             // the log.
             tmpAppDomain = AppDomain.CreateDomain("Ocr340Domain" + Environment.TickCount.ToString());
-            dd = (CanUnLoadClass)tmpAppDomain.CreateInstanceFromAndUnwrap("WinFormsOCR.exe", "WinFormsOCR.CanUnLoadClass");
+            ocrLoader = (CanUnLoadClass)tmpAppDomain.CreateInstanceFromAndUnwrap("WinFormsOCR.exe", "WinFormsOCR.CanUnLoadClass");
             // Passes the main window handle so recognition results can come back as window
             // messages handled in DefWndProc.
-            dd.LoadAssembly(GlobalStatic.OCRMillSecond, GlobalStatic.OCRX, GlobalStatic.OCRY, GlobalStatic.OCRWidth, GlobalStatic.OCRHeight, GlobalStatic.MainWindowHandle);
+            ocrLoader.LoadAssembly(GlobalStatic.OCRMillSecond, GlobalStatic.OCRX, GlobalStatic.OCRY, GlobalStatic.OCRWidth, GlobalStatic.OCRHeight, GlobalStatic.MainWindowHandle);
             Console.WriteLine("加载应用程序域:" + tmpAppDomain.FriendlyName);
         }
 
@@ -72,7 +72,7 @@ namespace WinFormsOCR
                 if (tmpAppDomain != null)
                 {
                     string friendlyName = tmpAppDomain.FriendlyName;
-                    dd.Close();
+                    ocrLoader.Close();
                     // Unloading the domain drops the loaded OCR assembly; any failure is swallowed
                     // so closing the form never throws.
                     AppDomain.Unload(tmpAppDomain);
@@ -95,40 +95,40 @@ namespace WinFormsOCR
                 m.Result = (IntPtr)333;
                 Console.WriteLine("主窗体收到金额识别消息:WParam=" + m.WParam.ToString() + ";LParam=" + m.LParam.ToString());
                 // Example: LParam 12345 gives 123.45.
-                decimal hh = (decimal)((int)m.LParam) / (decimal)100;
-                if (hh == decimal.MinValue)
+                decimal money = (decimal)((int)m.LParam) / (decimal)100;
+                if (money == decimal.MinValue)
                 {
                     return;
                 }
-                hh = Math.Abs(hh);
+                money = Math.Abs(money);
                 // Amounts beyond the five-digit display are shown as 0.00.
-                if (hh > 99999.99M) hh = 0M;
-                string jj = hh.ToString("0.00");
+                if (money > 99999.99M) money = 0M;
+                string moneyText = money.ToString("0.00");
                 // Skipping an unchanged value avoids resetting the text and font for repeated
                 // results.
-                if (lblMoney.Text == jj)
+                if (lblMoney.Text == moneyText)
                 {
                     return;
                 }
-                lblMoney.Text = jj;
-                float f = 24;
+                lblMoney.Text = moneyText;
+                float fontSize = 24;
                 // Example: 12345.67 is 8 characters and gets 28 px.
-                if (jj.Length > 8)
+                if (moneyText.Length > 8)
                 {
-                    f = 36;
+                    fontSize = 36;
                 }
                 else
                 {
-                    f = 28;
+                    fontSize = 28;
                 }
                 Font old = lblMoney.Font;
-                lblMoney.Font = new Font("DS-Digital", f, FontStyle.Bold, GraphicsUnit.Pixel);
+                lblMoney.Font = new Font("DS-Digital", fontSize, FontStyle.Bold, GraphicsUnit.Pixel);
                 // The first font is the form's own and stays; later ones were made here.
                 if (old != this.Font) old.Dispose();
             }
             base.DefWndProc(ref m);
         }
-        private void ShowLable()
+        private void ShowLabel()
         {
             label1.Text = "图像识别区:Size{Width=" + GlobalStatic.OCRWidth.ToString() + ",Height=" + GlobalStatic.OCRHeight.ToString() + "},Location{X=" + GlobalStatic.OCRX.ToString() + ",Y=" + GlobalStatic.OCRY.ToString() + "}";
         }

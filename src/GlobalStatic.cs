@@ -12,17 +12,17 @@ namespace WinFormsOCR
         public static int OCRWidth { get; internal set; }
         public static int OCRHeight { get; internal set; }
         public static int OCRMillSecond { get; internal set; }
-        public static string StartupPath { get; set; }
+        public static string XmlConfigPath { get; set; }
         public static void ReadXmlConfig()
         {
             // Starts from the defaults: 100 ms interval and a 200 by 200 area at (10, 10).
             XmlConfig xmlConfig = new XmlConfig() { OCRMillSecond = "100", OCRX = "10", OCRY = "10", OCRWidth = "200", OCRHeight = "200" };
-            // StartupPath is the settings file path and must be set before reading or saving.
-            if (File.Exists(StartupPath))
+            // XmlConfigPath is the settings file path and must be set before reading or saving.
+            if (File.Exists(XmlConfigPath))
             {
                 try
                 {
-                    using (StreamReader sr = new StreamReader(StartupPath))
+                    using (StreamReader sr = new StreamReader(XmlConfigPath))
                     {
                         XmlSerializer xs = new XmlSerializer(typeof(XmlConfig));
                         xmlConfig = (XmlConfig)xs.Deserialize(sr);
@@ -35,11 +35,11 @@ namespace WinFormsOCR
                         OCRHeight = Convert.ToInt32(xmlConfig.OCRHeight);
                     }
                 }
-                catch (Exception ee)
+                catch (Exception ex)
                 {
                     // On any read or parse failure the defaults replace the file, losing the old
                     // contents.
-                    System.Diagnostics.Debug.WriteLine("读取配置文件异常:", ee);
+                    System.Diagnostics.Debug.WriteLine("读取配置文件异常:", ex);
                     OCRMillSecond = 100;
                     OCRX = 10;
                     OCRY = 10;
@@ -63,7 +63,7 @@ namespace WinFormsOCR
         {
             XmlConfig oConfig = new XmlConfig() { OCRMillSecond = OCRMillSecond.ToString(), OCRX = OCRX.ToString(), OCRY = OCRY.ToString(), OCRWidth =OCRWidth.ToString(), OCRHeight =OCRHeight.ToString() };
             // Overwrites the whole file; a write failure is not caught here.
-            using (TextWriter txtWriter = new StreamWriter(StartupPath))
+            using (TextWriter txtWriter = new StreamWriter(XmlConfigPath))
             {
                 XmlSerializer xs = new XmlSerializer(typeof(XmlConfig));
                 xs.Serialize(txtWriter, oConfig);

@@ -9,7 +9,7 @@ namespace WinFormsOCR
         [STAThread]
         static void Main()
         {
-            GlobalStatic.StartupPath = Path.Combine(Application.StartupPath, "XmlConfig.xml");
+            GlobalStatic.XmlConfigPath = Path.Combine(Application.StartupPath, "XmlConfig.xml");
             GlobalStatic.ReadXmlConfig();
             Application.Run(new FormMain());
         }

@@ -25,14 +25,14 @@ namespace WinFormsOCR
 			};
             // Keeps the OK button at the bottom-left corner, 5 px from the edges.
             btn.Location = new Point(5, this.ClientSize.Height - btn.Height-5);
-            btn.Click += (e, f) =>
+            btn.Click += (sender, args) =>
             {
                 this.DialogResult = DialogResult.OK;
             };
             toolTip = new ToolTip() { UseAnimation=true,ShowAlways=true };
             this.Controls.Add(btn);
             toolTip.SetToolTip(this, "截图区域");
-            this.Disposed += (e, f) => toolTip.Dispose();
+            this.Disposed += (sender, args) => toolTip.Dispose();
         }
         private void ShowToolTip()
         {

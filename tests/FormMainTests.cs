@@ -16,14 +16,14 @@ namespace WinFormsOCR.Tests
         {
             // StartOCR340 creates CanUnLoadClass from "WinFormsOCR.exe" in the working folder.
             Environment.CurrentDirectory = AppDomain.CurrentDomain.BaseDirectory;
-            GlobalStatic.StartupPath = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".xml");
+            GlobalStatic.XmlConfigPath = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".xml");
         }
 
         public void Dispose()
         {
             form?.Close();
             number?.Close();
-            File.Delete(GlobalStatic.StartupPath);
+            File.Delete(GlobalStatic.XmlConfigPath);
         }
 
         private string Text(string name) => form.Controls[name].Text;
@@ -66,18 +66,18 @@ namespace WinFormsOCR.Tests
         {
             GlobalStatic.ReadXmlConfig();
             Assert.Equal(new[] { 100, 10, 10, 200, 200 }, new[] { GlobalStatic.OCRMillSecond, GlobalStatic.OCRX, GlobalStatic.OCRY, GlobalStatic.OCRWidth, GlobalStatic.OCRHeight });
-            Assert.Contains("<OCRWidth>200</OCRWidth>", File.ReadAllText(GlobalStatic.StartupPath));
+            Assert.Contains("<OCRWidth>200</OCRWidth>", File.ReadAllText(GlobalStatic.XmlConfigPath));
 
-            File.WriteAllText(GlobalStatic.StartupPath, File.ReadAllText(GlobalStatic.StartupPath).Replace(">200<", ">300<"));
+            File.WriteAllText(GlobalStatic.XmlConfigPath, File.ReadAllText(GlobalStatic.XmlConfigPath).Replace(">200<", ">300<"));
             GlobalStatic.ReadXmlConfig();
             Assert.Equal(300, GlobalStatic.OCRWidth);
             Assert.Equal(300, GlobalStatic.OCRHeight);
 
-            File.WriteAllText(GlobalStatic.StartupPath, File.ReadAllText(GlobalStatic.StartupPath).Replace(">10<", ">1.5<"));
+            File.WriteAllText(GlobalStatic.XmlConfigPath, File.ReadAllText(GlobalStatic.XmlConfigPath).Replace(">10<", ">1.5<"));
             GlobalStatic.ReadXmlConfig();
             Assert.Equal(10, GlobalStatic.OCRX);
             Assert.Equal(200, GlobalStatic.OCRWidth);
-            Assert.Contains("<OCRX>10</OCRX>", File.ReadAllText(GlobalStatic.StartupPath));
+            Assert.Contains("<OCRX>10</OCRX>", File.ReadAllText(GlobalStatic.XmlConfigPath));
         }
 
         [Fact]
