@@ -13,7 +13,7 @@ namespace WinFormsOCR
         private IDisposable helper = null;
         public void LoadAssembly(int millSecond, int x, int y, int width, int height, IntPtr mainWindowHandle)
         {
-            assembly = System.Reflection.Assembly.LoadFile(AppDomain.CurrentDomain.BaseDirectory + "\\OCR340.dll");
+            assembly = Assembly.LoadFile(AppDomain.CurrentDomain.BaseDirectory + "\\OCR340.dll");
             // The case-insensitive lookup returns null if the type is missing or not IDisposable,
             // so Close then does nothing.
             helper = assembly.CreateInstance("OCR340.HelperOcr340", true, BindingFlags.Default, null, new object[] { millSecond, x, y, width, height, mainWindowHandle }, null, null) as IDisposable;

@@ -95,7 +95,7 @@ namespace WinFormsOCR
                 m.Result = (IntPtr)333;
                 Console.WriteLine("主窗体收到金额识别消息:WParam=" + m.WParam.ToString() + ";LParam=" + m.LParam.ToString());
                 // Example: LParam 12345 gives 123.45.
-                decimal money = (decimal)((int)m.LParam) / (decimal)100;
+                decimal money = (int)m.LParam / 100M;
                 if (money == decimal.MinValue)
                 {
                     return;
@@ -111,7 +111,7 @@ namespace WinFormsOCR
                     return;
                 }
                 lblMoney.Text = moneyText;
-                float fontSize = 24;
+                float fontSize;
                 // Example: 12345.67 is 8 characters and gets 28 px.
                 if (moneyText.Length > 8)
                 {
